@@ -6,7 +6,9 @@ namespace LorraBex.Configuration;
 /// </summary>
 public sealed class BcEnvironmentConfig
 {
-    private const string TenantBase =
+    // The setting BC_TENANT_BASE, read each time a config is built, replaces the URL; it must end
+    // with a slash too.
+    private static string TenantBase => System.Environment.GetEnvironmentVariable("BC_TENANT_BASE") ??
      "https://api.businesscentral.dynamics.com/v2.0/00000000-0000-0000-0000-000000000000/";
 
     public string BaseUrl {get;}

@@ -8,8 +8,8 @@ namespace LorraBex.DependencyInjection;
 public static class BcServiceCollectionExtensions
 {
     /// <summary>
-    /// Registers the named HttpClients and the singleton token provider and item client factory;
-    /// call once at startup.
+    /// Registers the named HttpClients and the singleton token provider, item client factory and
+    /// sales order client factory; call once at startup.
     /// </summary>
     public static IServiceCollection AddBcClients(this IServiceCollection services)
     {
@@ -19,10 +19,11 @@ public static class BcServiceCollectionExtensions
         // HttpClient for token acquisition
         services.AddHttpClient("LorraBex.TokenProvider");
 
-        // Singletons, so one token provider and one factory serve every request for the app's
+        // Singletons, so one token provider and one factory of each kind serve every request for the app's
         // lifetime.
         services.AddSingleton<IBcTokenProvider, BcTokenProvider>();
         services.AddSingleton<IBcItemClientFactory, BcItemClientFactory>();
+        services.AddSingleton<IBcSalesOrderClientFactory, BcSalesOrderClientFactory>();
 
         return services;
     }

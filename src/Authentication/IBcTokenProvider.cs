@@ -1,0 +1,6 @@
+namespace LorraBex.Authentication;
+
+public interface IBcTokenProvider
+{
+    Task<BcToken> GetTokenAsync(CancellationToken ct = default);
+}

@@ -1,0 +1,8 @@
+using LorraBex.Clients;
+
+namespace LorraBex.Factories;
+
+public interface IBcItemClientFactory
+{
+    IBcItemClient Create(string clientState);
+}
