@@ -19,8 +19,8 @@ public static class BcServiceCollectionExtensions
         // HttpClient for token acquisition
         services.AddHttpClient("LorraBex.TokenProvider");
 
-        // Singletons, so one token provider and one factory of each kind serve every request for the app's
-        // lifetime.
+        // Singletons, so one token provider and one factory of each kind serve every request for the
+        // app's lifetime.
         services.AddSingleton<IBcTokenProvider, BcTokenProvider>();
         services.AddSingleton<IBcItemClientFactory, BcItemClientFactory>();
         services.AddSingleton<IBcSalesOrderClientFactory, BcSalesOrderClientFactory>();
