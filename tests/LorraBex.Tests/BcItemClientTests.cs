@@ -26,6 +26,17 @@ public class BcItemClientTests(BcServerFixture fixture)
     }
 
     [Fact]
+    public async Task PimItemsCompareByContent()
+    {
+        var first = await Client.GetPimItemAsync("1000");
+        var second = await Client.GetPimItemAsync("1000");
+
+        Assert.Equal(first, second);
+        Assert.Equal(first.GetHashCode(), second.GetHashCode());
+        Assert.NotEqual(first, second with { description = "Beech dining chair" });
+    }
+
+    [Fact]
     public async Task GetsItemByNumber()
     {
         var item = await Client.GetItemAsync("1000");

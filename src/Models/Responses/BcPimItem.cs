@@ -112,10 +112,26 @@ namespace LorraBex.Models.Responses
                 return false;
             if (ReferenceEquals(this, other))
                 return true;
-            // A null list is treated as empty, so null and an empty list compare equal; lists are
-            // compared element by element in order, using the record equality of each translation
-            // or comment.
-            return base.Equals(other)
+            // Every scalar field is compared by value. A null list is treated as empty, so null and
+            // an empty list compare equal; lists are compared element by element in order, using
+            // the record equality of each translation or comment.
+            return id == other.id && itemNo == other.itemNo && description == other.description
+                && description2 == other.description2 && pimICItemNo == other.pimICItemNo
+                && productLifeCycleCode == other.productLifeCycleCode && baseUnitOfMeasure == other.baseUnitOfMeasure
+                && tariffNo == other.tariffNo && tariffDescription == other.tariffDescription
+                && preventNegativeInventory == other.preventNegativeInventory && stockoutWarning == other.stockoutWarning
+                && categoryManager == other.categoryManager && pimId == other.pimId && pimMainGroup == other.pimMainGroup
+                && pimCategory == other.pimCategory && pimFamily == other.pimFamily && salesBlocked == other.salesBlocked
+                && purchasingBlocked == other.purchasingBlocked && blocked == other.blocked
+                && countryOfOrigin == other.countryOfOrigin && vendorNo == other.vendorNo
+                && reorderingPolicy == other.reorderingPolicy && vendorItemNo == other.vendorItemNo
+                && minimumOrderQuantity.Equals(other.minimumOrderQuantity) && orderMultiple.Equals(other.orderMultiple)
+                && leadTimeCalculation == other.leadTimeCalculation && fSCCertificateCode == other.fSCCertificateCode
+                && fSCCertificate == other.fSCCertificate && assemblyPolicy == other.assemblyPolicy
+                && assemblyPolicyInt == other.assemblyPolicyInt && planner == other.planner
+                && purchasingCode == other.purchasingCode && replenishmentSystem == other.replenishmentSystem
+                && salesPriceFamily == other.salesPriceFamily && b2bPriceCalculation == other.b2bPriceCalculation
+                && substitutionComment == other.substitutionComment
                 && (pimItemTranslations ?? new List<PimItemTranslation>()).SequenceEqual(other.pimItemTranslations ?? new List<PimItemTranslation>())
                 && (pimItemComments ?? new List<PimItemComment>()).SequenceEqual(other.pimItemComments ?? new List<PimItemComment>());
         }
@@ -125,7 +141,9 @@ namespace LorraBex.Models.Responses
         /// </summary>
         public override int GetHashCode()
         {
-            int hash = base.GetHashCode();
+            // The item's id and number are among the fields that Equals compares, so equal items
+            // start from the same hash.
+            int hash = HashCode.Combine(id, itemNo);
             // A null list adds nothing to the hash, the same as an empty list, which matches
             // Equals treating null as empty.
             if (pimItemTranslations != null)
