@@ -158,7 +158,7 @@ public class BcClientStateService : IBcClientStateService
         Dictionary<string, ReadOnlyDictionary<string, BcClientStateMapping>> returnDic =
             new Dictionary<string, ReadOnlyDictionary<string, BcClientStateMapping>>();
 
-        var rows = SqlHelper.GetDataTableMsSql(@"SELECT [ID]
+        var rowsByEnvironment = SqlHelper.GetDataTableMsSql(@"SELECT [ID]
                                  ,[ClientState]
                                  ,[DatabaseName]
                                  ,[CompanyID]
@@ -171,7 +171,7 @@ public class BcClientStateService : IBcClientStateService
             .GroupBy(row => row.Field<string>("Environment")!);
 
         // An environment appears as a key only if it has at least one active row.
-        foreach (var rowGroup in rows)
+        foreach (var rowGroup in rowsByEnvironment)
         {
             _logger.LogInformation("Processing clientstate mappings for environment {Environment} with {Count} entries",
                 rowGroup.Key, rowGroup.Count());
